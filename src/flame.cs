@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class flame : MonoBehaviour {
+	public GameObject flameObject;
+	
+	
+	
+	/// <summary>
+	/// Flame hazard: damage is taken only when the hero is not already marked as hit, so standing
+	/// in flames costs one heart per hit state.
+	/// </summary>
+	void OnTriggerEnter (Collider collision) {
+		
+		if(collision.gameObject.name == "viking_base")
+		{ 
+				
+			playerGUI playerCode = collision.collider.gameObject.GetComponent<playerGUI>();
+			// At -1 hearts nothing happens at all, not even the attached flame effect.
+			if(playerCode.hearts > -1)
+			{
+				if(!collision.collider.gameObject.GetComponent<rigidbodyController>().isHit)
+				{
+					
+					playerCode.hearts--;
+					collision.collider.rigidbody.velocity = new Vector3(0f,0f,0f);
+					
+					collision.collider.rigidbody.AddForce(transform.up * 7, ForceMode.VelocityChange);
+					// Pushes the hero backwards along his own facing, not along the flame's.
+					collision.collider.rigidbody.AddForce(collision.collider.gameObject.transform.forward * -5, ForceMode.VelocityChange);
+				}
+				collision.collider.gameObject.GetComponent<rigidbodyController>().isHit = true; 
+				collision.collider.gameObject.GetComponent<rigidbodyController>().playAttack = false;
+				
+				GameObject flam = (GameObject)Instantiate(flameObject, collision.collider.gameObject.transform.position, transform.rotation);
+				flam.transform.parent = collision.collider.gameObject.transform;
+				
+				float numberR = Random.Range(0f, 10f);
+			}
+			
+		}
+		
+	}
+}
