@@ -375,6 +375,23 @@ void OnCollisionStay () {
 	secondJump = false;
 }
 
+void OnTriggerEnter (Collider col) {
+	if (col.gameObject.name == "coin"){
+		gameObject.GetComponent<playerGUI>().coins += 1;
+		audio.PlayOneShot(coinSound);
+		Destroy(col.gameObject);
+	}
+	if (col.gameObject.name == "end"){
+		gameObject.GetComponent<playerGUI>().madeToEnd();
+	}
+	if (col.gameObject == water){
+		playDrown = true;
+		StartCoroutine(
+		drownTimer()
+		);
+	}
+}
+
 float CalculateJumpVerticalSpeed () {
 	// From the jump height and gravity we deduce the upwards speed  
 	// for the character to reach at the apex.

@@ -49,6 +49,14 @@ static class play {
 		Engine.Frame();
 	}
 
+	// Plays frames until done, for at most the given seconds.
+	public static bool until(Func<bool> done, float seconds){
+		for (float t = 0; t < seconds && !done(); t += Engine.frame){
+			Engine.Frame();
+		}
+		return done();
+	}
+
 	public static T find<T>(string name){
 		return GameObject.Find(name).GetComponent<T>();
 	}
