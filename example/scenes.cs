@@ -106,7 +106,7 @@ static void levelScene(int n){
 
 	box("ground", -2, -32.5f, new Vector3(4, 2, 85), false);
 	box("ground", -2, 39, new Vector3(4, 2, 50), false);
-	box(n == 6 ? "lava" : "water", -6, 12, new Vector3(8, 2, 4), true);
+	box(n == 6 ? "lava" : "water", -6, -5.5f, new Vector3(8, 2, 140), true);
 	box("surface", -0.5f, -50, new Vector3(4, 1, 6), true).AddComponent<stepSounds>().changeSoundTo = n == 6 ? "lava" : "stone";
 	box("surface", -0.5f, 26, new Vector3(4, 1, 6), true).AddComponent<stepSounds>().changeSoundTo = "grass";
 	for (int i = 0; i < (n < 6 ? 5 * n : 0); i++){
