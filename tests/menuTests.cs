@@ -11,6 +11,8 @@ public class menuTests {
 		Assert.True(PlayerPrefs.HasKey("playedIntro") && PlayerPrefs.HasKey("level6") && PlayerPrefs.HasKey("coins5"));
 		PlayerPrefs.SetInt("level", 3);
 		PlayerPrefs.SetInt("level2", 1);
+		// A restart reads the saved file again.
+		PlayerPrefs.path = PlayerPrefs.path;
 		play.load(0);
 		play.tap("Play Game");
 		Assert.Equal(3, PlayerPrefs.GetInt("level"));

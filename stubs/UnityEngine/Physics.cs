@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine {
 
-public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+public enum ForceMode { Force, VelocityChange }
 
 public class Rigidbody : Component {
 	public Vector3 velocity;
