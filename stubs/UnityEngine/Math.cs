@@ -39,10 +39,6 @@ public struct Vector3 {
 	public static Vector3 Lerp(Vector3 a, Vector3 b, float t){
 		return a + (b - a) * Mathf.Clamp(t, 0, 1);
 	}
-
-	public override string ToString(){
-		return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-	}
 }
 
 public struct Quaternion {
