@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine {
 
-public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+public enum ScaleMode { StretchToFill }
 
 public class Texture : Object {
 }
