@@ -41,8 +41,6 @@ public class fireball : MonoBehaviour {
 					
 					collision.collider.rigidbody.AddForce(transform.up * 7f, ForceMode.VelocityChange);
 					collision.collider.rigidbody.AddForce(transform.forward * 7f, ForceMode.VelocityChange);
-					
-					float numberR = Random.Range(0f, 10f);
 				}
 			}
 			// The hit flag keeps a second collision within the 0.1 second destroy delay from

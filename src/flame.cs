@@ -33,8 +33,6 @@ public class flame : MonoBehaviour {
 				
 				GameObject flam = (GameObject)Instantiate(flameObject, collision.collider.gameObject.transform.position, transform.rotation);
 				flam.transform.parent = collision.collider.gameObject.transform;
-				
-				float numberR = Random.Range(0f, 10f);
 			}
 			
 		}

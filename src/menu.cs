@@ -103,7 +103,7 @@ public class menu : MonoBehaviour {
 			}
 			
 			GUI.skin = kankin2;
-			GUI.Label(new Rect(((Screen.width/20)*10),((Screen.height/20)*5),Screen.height,Screen.width), "" + PlayerPrefs.GetString("music"));
+			GUI.Label(new Rect(((Screen.width/20)*10),((Screen.height/20)*5),Screen.height,Screen.width), PlayerPrefs.GetString("music"));
 			
 			GUI.skin = kankin;
 			if(GUI.Button(new Rect(((Screen.width/20)*11),(Screen.height/20)*4.5f,((Screen.height/20)*2),((Screen.height/20)*2)), arrowRight))

@@ -31,7 +31,7 @@ private bool showWon;
 
 void Start(){
 	// Keeps the screen awake, since tilt play gives no touches for long stretches.
-	Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+	Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	//script ish
 	elegantlux = Resources.Load("elegantlux") as GUISkin;
 	// Font size follows screen width. For example, a width of 1080 gives (1080+200)/40 = 32.
@@ -145,12 +145,12 @@ void OnGUI() {
 		GUI.skin = kankin;
 		Texture2D coin = Resources.Load("coin") as Texture2D;
 	 	GUI.DrawTexture(new Rect(5,5,Screen.width/20, Screen.width/20), coin, ScaleMode.StretchToFill, true, 10f);
-		GUI.Label(new Rect(Screen.width/20 + 5,5,Screen.width/5,Screen.width/10),string.Empty + coins + "/" + levelCoins[Application.loadedLevel] + string.Empty);
+		GUI.Label(new Rect(Screen.width/20 + 5,5,Screen.width/5,Screen.width/10),coins + "/" + levelCoins[Application.loadedLevel]);
 		Texture2D heart = Resources.Load("heart") as Texture2D;
 	 	GUI.DrawTexture(new Rect(Screen.width/20*5, 5, Screen.width/20,Screen.width/20), heart, ScaleMode.StretchToFill, true, 10f);
 		// Hearts go down to -5 after death, so they are shown as 0 rather than a negative count.
 		if (hearts > 0){
-			GUI.Label(new Rect(Screen.width/20*6 + 5,5,Screen.width/10,Screen.width/10),string.Empty + hearts + string.Empty);
+			GUI.Label(new Rect(Screen.width/20*6 + 5,5,Screen.width/10,Screen.width/10),"" + hearts);
 		}else{
 			GUI.Label(new Rect(Screen.width/20*6 + 5,5,Screen.width/10,Screen.width/10),"0");
 		}
