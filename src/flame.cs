@@ -9,30 +9,30 @@ public class flame : MonoBehaviour {
 	/// Flame hazard: damage is taken only when the hero is not already marked as hit, so standing
 	/// in flames costs one heart per hit state.
 	/// </summary>
-	void OnTriggerEnter (Collider collision) {
+	void OnTriggerEnter (Collider col) {
 		
-		if(collision.gameObject.name == "viking_base")
+		if(col.gameObject.name == "viking_base")
 		{ 
 				
-			playerGUI playerCode = collision.collider.gameObject.GetComponent<playerGUI>();
+			playerGUI playerCode = col.collider.gameObject.GetComponent<playerGUI>();
 			// At -1 hearts nothing happens at all, not even the attached flame effect.
 			if(playerCode.hearts > -1)
 			{
-				if(!collision.collider.gameObject.GetComponent<rigidbodyController>().isHit)
+				if(!col.collider.gameObject.GetComponent<rigidbodyController>().isHit)
 				{
 					
 					playerCode.hearts--;
-					collision.collider.rigidbody.velocity = new Vector3(0f,0f,0f);
+					col.collider.rigidbody.velocity = new Vector3(0f,0f,0f);
 					
-					collision.collider.rigidbody.AddForce(transform.up * 7, ForceMode.VelocityChange);
+					col.collider.rigidbody.AddForce(transform.up * 7, ForceMode.VelocityChange);
 					// Pushes the hero backwards along his own facing, not along the flame's.
-					collision.collider.rigidbody.AddForce(collision.collider.gameObject.transform.forward * -5, ForceMode.VelocityChange);
+					col.collider.rigidbody.AddForce(col.collider.gameObject.transform.forward * -5, ForceMode.VelocityChange);
 				}
-				collision.collider.gameObject.GetComponent<rigidbodyController>().isHit = true; 
-				collision.collider.gameObject.GetComponent<rigidbodyController>().playAttack = false;
+				col.collider.gameObject.GetComponent<rigidbodyController>().isHit = true; 
+				col.collider.gameObject.GetComponent<rigidbodyController>().playAttack = false;
 				
-				GameObject flam = (GameObject)Instantiate(flameObject, collision.collider.gameObject.transform.position, transform.rotation);
-				flam.transform.parent = collision.collider.gameObject.transform;
+				GameObject flam = (GameObject)Instantiate(flameObject, col.collider.gameObject.transform.position, transform.rotation);
+				flam.transform.parent = col.collider.gameObject.transform;
 			}
 			
 		}

@@ -103,19 +103,19 @@ public class map : MonoBehaviour {
 		cutscenePart1 = true;
 		StartCoroutine(fadeIn());
 		yield return new WaitForSeconds(7f);
-		StartCoroutine(fadOut());
+		StartCoroutine(fadeOut());
 		yield return new WaitForSeconds(1f);
 		cutscenePart1 = false;
 		cutscenePart2 = true;
 		StartCoroutine(fadeIn());
 		yield return new WaitForSeconds(7f);
-		StartCoroutine(fadOut());
+		StartCoroutine(fadeOut());
 		yield return new WaitForSeconds(1f);
 		cutscenePart3 = true;
 		cutscenePart2 = false;
 		StartCoroutine(fadeIn());
 		yield return new WaitForSeconds(7f);
-		StartCoroutine(fadOut());
+		StartCoroutine(fadeOut());
 		yield return new WaitForSeconds(1f);
 		cutscenePart3 = false;
 		yield return new WaitForSeconds(2f);
@@ -140,7 +140,7 @@ public class map : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator fadOut ()
+	IEnumerator fadeOut ()
 	{
 		Color thisColor = elegantlux.label.normal.textColor;
 		// Stops at i = 2, leaving alpha at 0.1 rather than 0.

@@ -117,8 +117,8 @@ void OnGUI() {
 			// The bar width is a tenth of the screen per dragon life. It is hidden once lives drop
 			// to 0 or below.
 			if (dragonS.lives > 0){
-				Texture2D reid1 = Resources.Load("red") as Texture2D;
-			 	GUI.DrawTexture(new Rect(Screen.width/10,Screen.height/1.2f,Screen.width/10*dragonS.lives,Screen.height/30), reid1, ScaleMode.StretchToFill, true, 10f);
+				Texture2D red = Resources.Load("red") as Texture2D;
+			 	GUI.DrawTexture(new Rect(Screen.width/10,Screen.height/1.2f,Screen.width/10*dragonS.lives,Screen.height/30), red, ScaleMode.StretchToFill, true, 10f);
 				GUI.Label(new Rect(Screen.width/10,Screen.height/1.3f,Screen.width/3,Screen.height/8),"Dragon");
 			}
 		}

@@ -122,8 +122,8 @@ void endHit(){
 void checkAttack(){
 	RaycastHit hit;
 	// The ray starts 1 unit above the pivot and reaches 4 units ahead.
-	var fwd = new Vector3(transform.position.x,transform.position.y + 1,transform.position.z);
-	if (Physics.Raycast(fwd, transform.TransformDirection (Vector3.forward), out hit, 4)){
+	var rayStart = new Vector3(transform.position.x,transform.position.y + 1,transform.position.z);
+	if (Physics.Raycast(rayStart, transform.TransformDirection (Vector3.forward), out hit, 4)){
 		if(isHit == false){
 			print(hit.collider.gameObject.name);
 			if (hit.collider.gameObject.name == "badViking1" || hit.collider.gameObject.name == "troll" || hit.collider.gameObject.name == "drake"){
