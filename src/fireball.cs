@@ -37,7 +37,7 @@ public class fireball : MonoBehaviour {
 					GameObject flam = (GameObject)Instantiate(flame, collision.collider.gameObject.transform.position, transform.rotation);
 					flam.transform.parent = collision.collider.gameObject.transform;
 					
-					collision.collider.rigidbody.velocity = new Vector3(0f,0f,0f);
+					collision.collider.rigidbody.velocity = Vector3.zero;
 					
 					collision.collider.rigidbody.AddForce(transform.up * 7f, ForceMode.VelocityChange);
 					collision.collider.rigidbody.AddForce(transform.forward * 7f, ForceMode.VelocityChange);

@@ -22,7 +22,7 @@ public class flame : MonoBehaviour {
 				{
 					
 					playerCode.hearts--;
-					col.collider.rigidbody.velocity = new Vector3(0f,0f,0f);
+					col.collider.rigidbody.velocity = Vector3.zero;
 					
 					col.collider.rigidbody.AddForce(transform.up * 7, ForceMode.VelocityChange);
 					// Pushes the hero backwards along his own facing, not along the flame's.

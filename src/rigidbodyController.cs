@@ -134,7 +134,7 @@ void checkAttack(){
 					baVi2.isHit = true;
 					 baVi2.playAttack = false;
 					baVi2.playAttackUp = false;
-					hit.collider.rigidbody.velocity = new Vector3(0,0,0);
+					hit.collider.rigidbody.velocity = Vector3.zero;
 					hit.collider.rigidbody.AddForce (transform.up * 7, ForceMode.VelocityChange);
 					hit.collider.rigidbody.AddForce (transform.forward * 7, ForceMode.VelocityChange);
 					var rantwo = Random.Range(0.0f,10.0f);
@@ -232,7 +232,7 @@ void FixedUpdate () {
 		anim.SetBool("Hit",isHit);
 		Vector3 targetVelocity;
 		if (disableInput){
-			targetVelocity = new Vector3(0,0,0);
+			targetVelocity = Vector3.zero;
 		}else{
 		    if (fwd > 0){
 		    	var rotation = Quaternion.AngleAxis(0,Vector3.up);
