@@ -61,8 +61,6 @@ public class map : MonoBehaviour {
 			cutscene = true;
 			StartCoroutine(cutScene1());
 		}
-		// The cutscene coroutine starts before this assignment but only reads markers after its
-		// first wait.
 		markersMain = markerstmp;
 		
 		Time.timeScale = 1;
@@ -156,8 +154,8 @@ public class map : MonoBehaviour {
 		if(cutscene == false)
 		{
 			
-			// Lerping from the target toward the current pose with a small factor keeps most of
-			// the current pose each frame, giving an eased glide.
+			// Lerping from the target toward the current pose with a small factor keeps only a
+			// little of the current pose each frame, so the camera eases quickly onto the target.
 			transform.position = Vector3.Lerp(targetObj.transform.position, transform.position, Time.deltaTime * 7f);
 			transform.rotation = Quaternion.Lerp(targetObj.transform.rotation, transform.rotation, Time.deltaTime * 7f);
 		}

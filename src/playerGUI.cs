@@ -94,8 +94,8 @@ IEnumerator showTextTimer(){
 }
 
 public void madeToEnd(){
-	// The exit stays locked until this scene's coin quota is met. Level 7 is loaded on success and
-	// from the pause menu.
+	// The exit stays locked until this scene's coin quota is met. Scene 7, the map, is loaded on
+	// success, as from the pause menu.
 	if (coins >= levelCoins[Application.loadedLevel]){
 		PlayerPrefs.SetInt("unlockedLevel",1);
 		PlayerPrefs.SetInt("level" + Application.loadedLevel, 1);
@@ -174,8 +174,7 @@ void OnGUI() {
 	}
 	if (showWon){
 		GUI.skin = kankin2;
-		// Freezes gameplay behind the final dialog. Loading scene 0 starts that scene's Start,
-		// which resets timeScale.
+		// Freezes gameplay behind the final dialog. The map's Start sets timeScale back to 1.
 		Time.timeScale = 0;
 		GUI.Box(new Rect(Screen.width/20*6,Screen.height/20*5,Screen.width/20*8,Screen.height/20*6),"You are victorious! You have completed the game");
 		if(GUI.Button(new Rect(Screen.width/20*6,Screen.height/20*12,Screen.width/20*8,Screen.height/20*4), "OK")){
