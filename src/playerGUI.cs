@@ -36,9 +36,9 @@ void Start(){
 	elegantlux = Resources.Load("elegantlux") as GUISkin;
 	// Font size follows screen width. For example, a width of 1080 gives (1080+200)/40 = 32.
 	elegantlux.box.fontSize = Mathf.FloorToInt((Screen.width + 200)/40);
-	kankin2 = Resources.Load("Kankingui2") as GUISkin;
+	kankin2 = Resources.Load("kankingui2") as GUISkin;
 	kankin2.button.fontSize = Mathf.FloorToInt((Screen.width + 200)/40);
-	kankin = Resources.Load("Kankingui") as GUISkin;
+	kankin = Resources.Load("kankingui") as GUISkin;
 	kankin.label.fontSize = Mathf.FloorToInt(Screen.width/20);
 	// Only the boss scene has a "dragon"; Update and OnGUI read dragonS only when the scene is
 	// named "boss".

@@ -19,7 +19,6 @@ public AudioClip button;
 private GameObject player;
 
 void Start(){
-	// Loads "kankingui2" in lower case, while playerGUI uses "Kankingui2".
 	kankin2 = Resources.Load("kankingui2") as GUISkin;
 	kankin2.button.fontSize = Mathf.FloorToInt((Screen.width + 200)/40);
 	kankin2.box.fontSize = Mathf.FloorToInt((Screen.width + 200)/40);
